@@ -280,7 +280,7 @@ namespace SqlCeViewer2 {
             this.iconImages.Images.SetKeyName(0, "database.png");
             this.iconImages.Images.SetKeyName(1, "table");
             this.iconImages.Images.SetKeyName(2, "index.png");
-            this.iconImages.Images.SetKeyName(3, "key.png");
+            this.iconImages.Images.SetKeyName(3, "key");
             this.iconImages.Images.SetKeyName(4, "bullet");
             this.iconImages.Images.SetKeyName(5, "lock.png");
             this.iconImages.Images.SetKeyName(6, "bullet_yellow.png");

@@ -466,7 +466,7 @@ namespace SqlCeViewer2
             }
 
             // ensure we only have10 entries
-            if (RecentFiles.Count > 10)
+            if (RecentFiles.Count >= 10)
             {
                 RecentFiles.RemoveAt(RecentFiles.Count - 1);
             }

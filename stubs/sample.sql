@@ -1,0 +1,19 @@
+-- Sample database for the SQL Server Compact stand-in: sqlite3 sample.sdf < stubs/sample.sql
+CREATE TABLE Categories (
+    CategoryId INTEGER PRIMARY KEY,
+    Name nvarchar(50) NOT NULL UNIQUE,
+    Picture image
+);
+CREATE TABLE Products (
+    ProductId INTEGER PRIMARY KEY,
+    Name nvarchar(100) NOT NULL,
+    Price money,
+    CategoryId int NOT NULL REFERENCES Categories (CategoryId)
+);
+CREATE INDEX IX_Products_CategoryId ON Products (CategoryId);
+INSERT INTO Categories VALUES (1, 'Beverages', X'89504e470d0a1a0a0000000d4948445200000010000000100403000000eddde25200000030504c5445ff0000ee0011dd0022cc0033bb0044aa00559900668800777700886600995500aa4400bb3300cc2200dd1100ee0000ff25c28ac60000003b4944415408d735c1c10000210000c155482185145248218514524821855338851452a8cf36034f1051249145115534d1c510537ce2174b6c71740195953fc1401538320000000049454e44ae426082');
+INSERT INTO Categories VALUES (2, 'Condiments', NULL);
+INSERT INTO Products VALUES (1, 'Chai', 18.5, 1);
+INSERT INTO Products VALUES (2, 'Chang', 19.0, 1);
+INSERT INTO Products VALUES (3, 'Aniseed Syrup', 10.0, 2);
+INSERT INTO Products VALUES (4, 'Cajun Seasoning', 22.0, 2);
