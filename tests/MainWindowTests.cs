@@ -2,6 +2,7 @@ using System.Collections.Specialized;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SqlCeEditor.Properties;
 using Xunit;
@@ -132,6 +133,83 @@ namespace SqlCeEditor.Tests
                 w.Select();
                 Assert.Equal(Path.GetFullPath(w.Form.Text.Substring("SQL CE Database Editor - ".Length)), Column(w, "Value")[0]);
             }
+        }
+
+        [Fact]
+        public void Edit_ChangedAddedAndDeletedRowsAreInTheFileAfterReopening()
+        {
+            string db = Window.NewDatabase();
+            using (Window w = new Window(db))
+            {
+                w.Select("Tables", "Products");
+                DataGridView g = w.Grid;
+                Edit(g, 0, "Name", "Tea");
+                g.CurrentCell = g.Rows[1].Cells[0];
+                // added as the grid's binding adds a row: Mono's grid fails on its own new row
+                DataRowView added = ((DataTable)g.DataSource).DefaultView.AddNew();
+                added["Name"] = "Tofu";
+                added["CategoryId"] = 2;
+                added.EndEdit();
+                g.CurrentCell = g.Rows[2].Cells[0];
+                g.Rows[2].Selected = true;
+                typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { Keys.Delete });
+            }
+            using (Window w = new Window(db))
+            {
+                w.Select("Tables", "Products");
+                Assert.Equal(new[] { "Tea", "Chang", "Cajun Seasoning", "Tofu" }, Column(w, "Name"));
+            }
+        }
+
+        [Fact]
+        public void Edit_TextInANumberColumnIsRefusedNamingItsType()
+        {
+            string db = Window.NewDatabase();
+            using (Window w = new Window(db))
+            {
+                w.Select("Tables", "Products");
+                var shown = Window.Answering(() => Edit(w.Grid, 1, "Price", "abc"));
+                Assert.Single(shown);
+                Assert.StartsWith("Data error: Error changing the data\r\n\r\nmoney", shown[0]);
+                w.Grid.CancelEdit();
+            }
+            using (Window w = new Window(db))
+            {
+                w.Select("Tables", "Products");
+                Assert.Equal("19", Column(w, "Price")[1]);
+            }
+        }
+
+        [Fact]
+        public void Pictures_DoubleClickFitsThePictureAndAgainRestores()
+        {
+            using (Window w = new Window(Window.NewDatabase()))
+            {
+                w.Select("Tables", "Categories");
+                DataGridView g = w.Grid;
+                // .NET's grid makes an image column for a byte[] one, where Mono's makes none
+                if (g.Columns["Picture"] == null)
+                {
+                    g.Columns.Add(new DataGridViewImageColumn { Name = "Picture", DataPropertyName = "Picture" });
+                }
+                DataGridViewColumn column = g.Columns["Picture"];
+                g.CurrentCell = g.Rows[0].Cells[column.Index];
+                int height = g.Rows[0].Height, width = column.Width;
+                MethodInfo doubleClick = typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                doubleClick.Invoke(g, new object[] { new DataGridViewCellEventArgs(column.Index, 0) });
+                // the sample's picture takes 176 bytes
+                Assert.Equal(new[] { 13, 13 }, new[] { g.Rows[0].Height, column.Width });
+                doubleClick.Invoke(g, new object[] { new DataGridViewCellEventArgs(column.Index, 0) });
+                Assert.Equal(new[] { height, width }, new[] { g.Rows[0].Height, column.Width });
+            }
+        }
+
+        static void Edit(DataGridView grid, int row, string column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(false);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
         }
 
         static string[] Column(Window w, string name)
