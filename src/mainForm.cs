@@ -377,7 +377,7 @@ namespace SqlCeViewer2
             lbResultInfo.ForeColor = Color.Black;
             TimeSpan resDate = new TimeSpan(DateTime.Now.Ticks - startTicks);
             // For example, 25,000,000 elapsed ticks show as 2500 milliseconds.
-            lbResultInfo.Text = string.Format("Query took {0} milliseconds.\r\n\r\n{1} rows", (long)resDate.TotalMilliseconds, dataGrid.RowCount);
+            lbResultInfo.Text = string.Format("Query took {0} milliseconds.\r\n\r\n{1} rows", (long)resDate.TotalMilliseconds, ((DataTable)dataGrid.DataSource).Rows.Count);
             
         }
 

@@ -14,6 +14,8 @@ namespace SqlCeEditor.Tests
         {
             using (Window w = new Window(Window.NewDatabase()))
             {
+                // an editable table leaves the grid's new row, which is no result
+                w.Select("Tables", "Products");
                 w.Get<ToolStripButton>("btQuery").PerformClick();
                 Assert.False(w.Get<SplitContainer>("splitterHorizontal").Panel1Collapsed);
                 RichTextBox editor = w.Get<RichTextBox>("edQuery");
