@@ -74,7 +74,7 @@ namespace SqlCeViewer2
             {
                 // Builds the recent-files drop-down. Names whose file no longer exists get no menu
                 // entry.
-                this.backgroundWorker1.RunWorkerAsync();
+                this.backgroundWorker1.RunWorkerAsync(new ArrayList(RecentFiles));
             }
             // expand tree
             treeDb.ExpandAll();
@@ -151,6 +151,7 @@ namespace SqlCeViewer2
             }
             catch (Exception ex)
             {
+                this.Cursor = Cursors.Default;
                 MessageBox.Show(ex.Message, "Unable to open the database");
                 btQuery.Enabled = false;
             }
@@ -299,8 +300,9 @@ namespace SqlCeViewer2
         // handle row doubleclick for images ...
         private void dataGrid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Picks image columns by the name of the formatted value type.
-            if (dataGrid.CurrentCell.FormattedValueType.ToString().Contains("Image"))
+            // Picks image cells by the name of the formatted value type. Headers and cells with no
+            // picture are left alone.
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && dataGrid.CurrentCell.FormattedValueType.ToString().Contains("Image") && dataGrid.CurrentCell.Value is byte[])
             {
                 DataGridViewImageCell cell = (DataGridViewImageCell)dataGrid.CurrentCell;
                 // create a default cellInfo ...
@@ -436,7 +438,7 @@ namespace SqlCeViewer2
             // clear list
             tsiCollection.Clear();
 
-            foreach (string filename in RecentFiles)
+            foreach (string filename in (ArrayList)e.Argument)
             {
                 // Missing files are skipped here but stay in RecentFiles and are saved again on
                 // close.
@@ -476,7 +478,7 @@ namespace SqlCeViewer2
             // rebuild.
             if (!backgroundWorker1.IsBusy)
             {
-                backgroundWorker1.RunWorkerAsync();
+                backgroundWorker1.RunWorkerAsync(new ArrayList(RecentFiles));
             }
         }
 

@@ -201,6 +201,9 @@ namespace SqlCeEditor.Tests
                 Assert.Equal(new[] { 13, 13 }, new[] { g.Rows[0].Height, column.Width });
                 doubleClick.Invoke(g, new object[] { new DataGridViewCellEventArgs(column.Index, 0) });
                 Assert.Equal(new[] { height, width }, new[] { g.Rows[0].Height, column.Width });
+                // a row without a picture is left as it is
+                g.CurrentCell = g.Rows[1].Cells[column.Index];
+                doubleClick.Invoke(g, new object[] { new DataGridViewCellEventArgs(column.Index, 1) });
             }
         }
 
