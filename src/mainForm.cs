@@ -358,12 +358,10 @@ namespace SqlCeViewer2
 
             // if this is an output query, display results in the grid
             dataGrid.DataSource = null;
-            long startTicks;
             Exception exError;
 
             // start timer
-            startTicks = DateTime.Now.Ticks;
-            exError = null;
+            long startTicks = DateTime.Now.Ticks;
 
             this.dataGrid.DataSource = dbHandler.ExecuteManualQuery(edQuery.Text.Trim(), out exError, false);
 
@@ -518,12 +516,9 @@ namespace SqlCeViewer2
         /// </summary>
         private void ColorSqlSyntax()
         {
-            string sText;
-
             // The leading empty color-table entry makes the listed colours 1-based: Blue is \cf1
             // and Gray is \cf8.
-            sText = @"{\rtf1" + colorTable + parser.Parse(edQuery.Text, SyntaxConstants.SqlServer) + "}";
-            edQuery.Rtf = sText;
+            edQuery.Rtf = @"{\rtf1" + colorTable + parser.Parse(edQuery.Text, SyntaxConstants.SqlServer) + "}";
         }
 
         private void edQuery_TextChanged(object sender, EventArgs e)
